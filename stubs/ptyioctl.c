@@ -26,8 +26,8 @@ int ioctl(int fd, unsigned long request, ...)
     return result;
 }
 
-/* A serial port has taken the bytes once Write returns; the pseudo-terminal keeps them until
-   socat reads them, so the flush of DiscardOutBuffer right after the lock frame would drop
+/* The stand-in takes each frame as it is written, but the pseudo-terminal keeps the bytes
+   until socat reads them, so the flush of DiscardOutBuffer right after the lock frame would drop
    that frame at random. Here it answers 0 and drops nothing. */
 int tcflush(int fd, int queue)
 {
