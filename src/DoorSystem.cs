@@ -108,6 +108,7 @@ namespace IrisDoor
             cardIDstr = "01 05 00 00 00 00 CD CA ";
             cardID = BitmapFactory.StrToHexBytes(cardIDstr);
             _serialPort.Write(cardID, 0, cardID.Length);
+            SpinWait.SpinUntil(() => _serialPort.BytesToWrite == 0, _serialPort.WriteTimeout);
             _serialPort.DiscardOutBuffer();
 
 
