@@ -41,8 +41,8 @@ namespace IrisDoor
 
         private String[] serialPorts;
         private static SerialPort _serialPort;
-        private static string cardIDstr;
-        private static byte[] cardID;
+        private static string frameStr;
+        private static byte[] frame;
 
         public int connectSerialPort(string sPort)
         {
@@ -99,15 +99,15 @@ namespace IrisDoor
 
             // Two fixed frames are sent: the first unlocks the door, the second after sleepTime
             // milliseconds locks it again.
-            cardIDstr = "01 05 00 00 FF 00 8C 3A";
-            cardID = BitmapFactory.StrToHexBytes(cardIDstr);
+            frameStr = "01 05 00 00 FF 00 8C 3A";
+            frame = BitmapFactory.StrToHexBytes(frameStr);
 
-            _serialPort.Write(cardID, 0, cardID.Length);
+            _serialPort.Write(frame, 0, frame.Length);
             // Blocks the calling thread for the whole unlock time.
             Thread.Sleep(sleepTime);
-            cardIDstr = "01 05 00 00 00 00 CD CA ";
-            cardID = BitmapFactory.StrToHexBytes(cardIDstr);
-            _serialPort.Write(cardID, 0, cardID.Length);
+            frameStr = "01 05 00 00 00 00 CD CA ";
+            frame = BitmapFactory.StrToHexBytes(frameStr);
+            _serialPort.Write(frame, 0, frame.Length);
             SpinWait.SpinUntil(() => _serialPort.BytesToWrite == 0, _serialPort.WriteTimeout);
             _serialPort.DiscardOutBuffer();
 
